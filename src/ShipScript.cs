@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ShipScript : MonoBehaviour {
+
+	private float timeShip=2f;
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		timeShip -= Time.deltaTime * 1f;
+		if (timeShip < 0) {
+			var a = gameObject.GetComponent<Rigidbody2D> ();
+			// timeShip is never reset, so after 2 seconds this impulse is added again on every
+			// frame.
+			a.AddForce(new Vector2(15, 0), ForceMode2D.Impulse);
+		}
+	}
+}

@@ -34,6 +34,9 @@ public class control : MonoBehaviour {
 	}
 
 	void pauseGame(){
+		// After game over time stays frozen behind the popup.
+		if (popupB)
+			return;
 		if (pauseG == false) {
 			if (ETCInput.GetButtonDown ("pause")) {
 				// The "pause" button switches between 1.5x speed and normal speed rather than

@@ -1,7 +1,4 @@
-using System;
-using System.Xml.Serialization;
 using UnityEngine;
-using UnityEngine.UI;
 
 
 public class control : MonoBehaviour {

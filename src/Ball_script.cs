@@ -114,7 +114,7 @@ public class Ball_script : MonoBehaviour {
 	}
 
 	void CountShip(){
-		ShipTime -= Time.deltaTime * 1f;
+		ShipTime -= Time.deltaTime;
 		if (ShipTime < 0) {
 			// Sends a ship every 20 seconds of scaled time.
 			ShipTime = 20;

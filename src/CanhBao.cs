@@ -14,7 +14,7 @@ public class CanhBao : MonoBehaviour {
 
 		// Removes the warning after 2 seconds of scaled time. It does not expire while time is
 		// frozen.
-		timeShip -= Time.deltaTime * 1f;
+		timeShip -= Time.deltaTime;
 
 		if (timeShip < 0) {
 			Destroy (this.gameObject);

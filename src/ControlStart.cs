@@ -19,7 +19,7 @@ public class ControlStart: MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		timeTT -= Time.deltaTime * 1f;
+		timeTT -= Time.deltaTime;
 		if (timeTT < 0) {
 			timeTT = 1;
 			// The upper bound is exclusive for ints, so this gives only 0 or 1.

@@ -12,7 +12,7 @@ public class ShipScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		timeShip -= Time.deltaTime * 1f;
+		timeShip -= Time.deltaTime;
 		if (timeShip < 0) {
 			var a = gameObject.GetComponent<Rigidbody2D> ();
 			// timeShip is never reset, so after 2 seconds this impulse is added again on every

@@ -66,7 +66,7 @@ public class control : MonoBehaviour {
 	}
 
 	void adddiamond(){
-		Dtime -= Time.deltaTime * 1f;
+		Dtime -= Time.deltaTime;
 		if (Dtime < 0) {
 
 			var a = Instantiate (diamond, new Vector2(550,UnityEngine.Random.Range(-350, 350)), Quaternion.identity)as GameObject;
@@ -77,7 +77,7 @@ public class control : MonoBehaviour {
 	}
 
 	void TTcontrol(){
-		countTimeTT -= Time.deltaTime * 1f;
+		countTimeTT -= Time.deltaTime;
 		if (countTimeTT <= 0) {
 			int rn = UnityEngine.Random.Range (0, 2);
 

@@ -145,8 +145,8 @@ public class Ball_script : MonoBehaviour {
 			newball.transform.localScale += new Vector3 (0, -2f, 0);
 		}
 		else if (speed < 0) {
-			// Same as -speed. For example, -600 - (-1200) = 600. A speed of zero never flips.
-			speed = speed  - speed*2;
+			// A speed of zero never flips.
+			speed = -speed;
 			newball.transform.localScale += new Vector3 (0,+2f, 0);
 		}
 	}

@@ -10,7 +10,7 @@ public class Ball_script : MonoBehaviour {
 	private bool btnCollision =true;
 	public GameObject coin;
 	public Transform ballpos;
-	private float StartB=2f;
+	private float startDelay=2f;
 	public AudioSource sourch2;
 	public AudioClip[] musicGame;
 	public GameObject hintObject;
@@ -20,12 +20,12 @@ public class Ball_script : MonoBehaviour {
 	public GameObject PopupThongbao;
 	public Text scoreEnd;
 	public Text HighScoreEnd;
-	private int vaNum=1;
-	private bool coinRes=false;
+	private int brickHits=1;
+	private bool coinSpawned=false;
 	public string InterstitialUnityId;
 	private void Awake(){
 		sourch2 = GetComponent<AudioSource>();
-		// Starts the scene frozen. DelayStart lowers StartB by a fixed 0.04 per frame instead of
+		// Starts the scene frozen. DelayStart lowers startDelay by a fixed 0.04 per frame instead of
 		// deltaTime, which is zero while frozen, so about 50 frames pass before time resumes.
 		Time.timeScale = 0;
 	}
@@ -36,7 +36,7 @@ public class Ball_script : MonoBehaviour {
 		{
 			PopupThongbao.SetActive (true);
 		}
-		if (StartB > 0) {
+		if (startDelay > 0) {
 			DelayStart ();
 		}
 		// ball fall
@@ -47,7 +47,7 @@ public class Ball_script : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D coll){
 		if (coll.gameObject.tag == "brick") {
-			vaNum++;
+			brickHits++;
 			collisionBall ();
 			activeBtn = false;
 			coinRespon ();
@@ -69,8 +69,8 @@ public class Ball_script : MonoBehaviour {
 		if (coll.gameObject.tag == "Coin") {
 			Destroy (coll.gameObject);
 			Instantiate (fx1, new Vector2(0f,0f), Quaternion.identity);
-			coinRes = false;
-			vaNum =0;
+			coinSpawned = false;
+			brickHits =0;
 			scoreScript.score++;
 			audioadd ();
 		}
@@ -90,8 +90,8 @@ public class Ball_script : MonoBehaviour {
 	}
 
 	void DelayStart(){
-		StartB -= 0.04f;
-		if (StartB < 0) {
+		startDelay -= 0.04f;
+		if (startDelay < 0) {
 			Time.timeScale = 1;
 		}
 	}
@@ -128,10 +128,10 @@ public class Ball_script : MonoBehaviour {
 
 	void coinRespon(){
 		// A coin spawns after two brick hits, and only if no earlier coin is still uncollected.
-		// coinRes clears only when the coin is picked up.
-		if (vaNum >= 2 && coinRes==false) {
-			vaNum = 0;
-			coinRes = true;
+		// coinSpawned clears only when the coin is picked up.
+		if (brickHits >= 2 && coinSpawned==false) {
+			brickHits = 0;
+			coinSpawned = true;
 			Instantiate (coin, new Vector2 (0f, 0f), Quaternion.identity);
 			Instantiate (fx1, new Vector2 (0f, 0f), Quaternion.identity);
 		}

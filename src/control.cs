@@ -15,10 +15,10 @@ public class control : MonoBehaviour {
 
 	public GameObject look;
 	public GameObject tenlua;
-	bool pauseG = false;
+	bool spedUp = false;
 
 	public GameObject diamond;
-	float Dtime=40f;
+	float diamondTime=40f;
 
 	public GameObject canvasObj;
 	public static bool popupB=false;
@@ -34,19 +34,19 @@ public class control : MonoBehaviour {
 		// After game over time stays frozen behind the popup.
 		if (popupB)
 			return;
-		if (pauseG == false) {
+		if (spedUp == false) {
 			if (ETCInput.GetButtonDown ("pause")) {
 				// The "pause" button switches between 1.5x speed and normal speed rather than
 				// stopping the game.
 				Time.timeScale = 1.5f;
-				pauseG = true;
+				spedUp = true;
 			}
 		}
-		else if(pauseG==true)
+		else if(spedUp==true)
 		{
 			if (ETCInput.GetButtonDown ("pause")) {
 				Time.timeScale = 1;
-				pauseG = false;
+				spedUp = false;
 			}
 		}
 	}
@@ -66,13 +66,13 @@ public class control : MonoBehaviour {
 	}
 
 	void adddiamond(){
-		Dtime -= Time.deltaTime;
-		if (Dtime < 0) {
+		diamondTime -= Time.deltaTime;
+		if (diamondTime < 0) {
 
 			var a = Instantiate (diamond, new Vector2(550,UnityEngine.Random.Range(-350, 350)), Quaternion.identity)as GameObject;
 			// Movett pushes the diamond leftward across the screen.
 			a.AddComponent<Movett> ().enabled=true;
-			Dtime = 40;
+			diamondTime = 40;
 		}
 	}
 
@@ -91,9 +91,9 @@ public class control : MonoBehaviour {
 		}
 	}
 
-	void thienthachFunc(Transform colle, GameObject[] tt){
+	void thienthachFunc(Transform spawnPoint, GameObject[] tt){
 
 		// Index 0 to 4, so each array needs five prefabs.
-		Instantiate (tt[UnityEngine.Random.Range (0, 5)], new Vector2 (colle.position.x, UnityEngine.Random.Range (-400, 400)), Quaternion.identity);
+		Instantiate (tt[UnityEngine.Random.Range (0, 5)], new Vector2 (spawnPoint.position.x, UnityEngine.Random.Range (-400, 400)), Quaternion.identity);
 	}
 }

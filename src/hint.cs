@@ -14,10 +14,10 @@ public class hint : MonoBehaviour {
 		
 	}
 
-	void OnTriggerEnter2D(Collider2D call){
+	void OnTriggerEnter2D(Collider2D coll){
 
 		// Only logs on meteor contact. Game state is unchanged.
-		if (call.gameObject.tag == "thienthach") {
+		if (coll.gameObject.tag == "thienthach") {
 			Debug.Log ("ti chet");
 		}
 

@@ -75,8 +75,7 @@ public class Ball_script : MonoBehaviour {
 			audioadd ();
 		}
 		if (coll.gameObject.tag == "Diamond") {
-			var  qw =coll.GetComponent<Transform> ();
-			Instantiate (fx1, qw.position, Quaternion.identity);
+			Instantiate (fx1, coll.GetComponent<Transform> ().position, Quaternion.identity);
 			Destroy (coll.gameObject);
 			scoreScript.score +=5;
 			audioadd ();

@@ -11,8 +11,7 @@ public class Movett : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		var a = gameObject.GetComponent<Rigidbody2D> ();
 		// Adds a leftward force of 80 to this object's own Rigidbody2D on every frame.
-		a.AddForce(new Vector2(leftRight, 0), ForceMode2D.Force);
+		gameObject.GetComponent<Rigidbody2D> ().AddForce(new Vector2(leftRight, 0), ForceMode2D.Force);
 	}
 }

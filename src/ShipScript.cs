@@ -14,10 +14,9 @@ public class ShipScript : MonoBehaviour {
 
 		timeShip -= Time.deltaTime;
 		if (timeShip < 0) {
-			var a = gameObject.GetComponent<Rigidbody2D> ();
 			// timeShip is never reset, so after 2 seconds this impulse is added again on every
 			// frame.
-			a.AddForce(new Vector2(15, 0), ForceMode2D.Impulse);
+			gameObject.GetComponent<Rigidbody2D> ().AddForce(new Vector2(15, 0), ForceMode2D.Impulse);
 		}
 	}
 }

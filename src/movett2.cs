@@ -12,7 +12,6 @@ public class movett2 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Pushes oktt's Rigidbody2D, not this object's, rightward by 60 on every frame.
-		var a = oktt.GetComponent<Rigidbody2D> ();
-		a.AddForce(new Vector2(leftRight, 0), ForceMode2D.Force);
+		oktt.GetComponent<Rigidbody2D> ().AddForce(new Vector2(leftRight, 0), ForceMode2D.Force);
 	}
 }
